@@ -24,7 +24,7 @@ public class WebSiteServiceTests
     /// </summary>
     private static IWebSiteService Load(bool isAuthorize = false, string decryptModel = "DecryptDes")
     {
-        File.WriteAllText(ConfigPath, StringHelper.Serialize(new UnifiedConfig { IsAuthorize = isAuthorize, DecryptModel = decryptModel, UserCode = "admin", UnifiedSite = "https://unifiedlogin.example/?loginCode={0}" }));
+        File.WriteAllText(ConfigPath, StringHelper.Serialize(new UnifiedConfig { IsAuthorize = isAuthorize, DecryptModel = decryptModel, UserCode = "admin", Appsecret = "jxsdz", UnifiedSite = "https://unifiedlogin.example/?loginCode={0}" }));
         return Examples.Host.Program.Build(new HttpClient()).GetRequiredService<IWebSiteService>();
     }
 
@@ -48,7 +48,7 @@ public class WebSiteServiceTests
         Assert.Equal("https://unifiedlogin.example/?loginCode=jxsdz", Load().WebAuthorizeUrl().Code);
         Assert.Equal("UnifiedLogin/login/?code=jxsdz", Load(isAuthorize: true).WebAuthorizeUrl().Code);
         File.Delete(ConfigPath);
-        Assert.Equal("https://unifiedlogin.example/", Examples.Host.Program.Build(new HttpClient()).GetRequiredService<IWebSiteService>().WebAuthorizeUrl().Code);
+        Assert.Equal("https://unifiedlogin.example/?loginCode=jxsdz", Examples.Host.Program.Build(new HttpClient()).GetRequiredService<IWebSiteService>().WebAuthorizeUrl().Code);
     }
 
     [Fact]
@@ -60,6 +60,14 @@ public class WebSiteServiceTests
         Assert.True(user.Success);
         Assert.Equal(("zhangsan", "张三"), (user.user_id, user.name));
         Assert.Equal("Code已经登录过,不能重复登录!", (await service.WebDecryptAuthorizeAsync(code)).code_verifier);
+    }
+
+    [Fact]
+    public async Task NoSecretRefusesCodes()
+    {
+        File.Delete(ConfigPath);
+        UnifiedUserInfo user = await Examples.Host.Program.Build(new HttpClient()).GetRequiredService<IWebSiteService>().WebDecryptAuthorizeAsync(MakeCode(DateTime.Now.AddMinutes(5)));
+        Assert.Equal("Config报错!", user.code_verifier);
     }
 
     [Fact]

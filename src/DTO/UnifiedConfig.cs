@@ -39,7 +39,7 @@ public class UnifiedConfig
     /// 统一登录网址,IsAuthorize=false才生效
     /// <para>config:UnifiedSite</para>
     /// </summary>
-    public string UnifiedSite { get; set; } = "https://unifiedlogin.example/";
+    public string UnifiedSite { get; set; } = "https://unifiedlogin.example/?loginCode={0}";
 
     /// <summary>
     /// 系统在统一登录注册的登录编号<br/>
@@ -55,8 +55,9 @@ public class UnifiedConfig
     /// 后追加的用于解密统一登录网址上的授权码的密钥
     /// <para>config:Appsecret</para>
     /// <para>DES/AES(DecryptModel=DecryptDes 解密模式才生效)</para>
+    /// <para>无默认值,未配置时不受理授权码</para>
     /// </summary>
-    public string Appsecret { get; set; } = "jxsdz";
+    public string Appsecret { get; set; }
 
 
     /// <summary>

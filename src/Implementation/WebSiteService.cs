@@ -42,7 +42,7 @@ public class WebSiteService : ServiceBase, IWebSiteService
             ConfigHelper configHelper = new ConfigHelper();
             UnifiedConfig config = new UnifiedConfig();
             try { config = configHelper.Reader<UnifiedConfig>(configpath); }
-            catch { }
+            catch (Exception ex) { _logger.LogError(ex, "读取配置 {configpath} 失败,使用默认配置", configpath); }
             return config;
         }
         else { return Config; }
@@ -86,7 +86,7 @@ public class WebSiteService : ServiceBase, IWebSiteService
             else
             {
                 if (Config.DecryptModel != "DecryptDes") { result.code_verifier = Config.DecryptModel + "模式"; }
-                else
+                else if (!string.IsNullOrEmpty(Config.Appsecret))
                 {
                     //解密
                     UnifiedUserInfo? userinfo = StringHelper.Deserialize<UnifiedUserInfo>(SafeSecurityHelper.DecryptAes(SafeSecurityHelper.FromBase64(Code), Config.Appsecret, 24));
@@ -106,8 +106,8 @@ public class WebSiteService : ServiceBase, IWebSiteService
         if (result.Success)
         {
             if (result.Time.To<DateTime>(DateTime.Now.AddDays(-1)) <= DateTime.Now) { result = new UnifiedUserInfo(); result.code_verifier = "授权已过期"; }
-            //存在Code(授权码) 以Sha1(解码后的数据对象，Json型态,appsecret)
-            else
+            //存在Code(授权码) 以Sha1(解码后的数据对象，Json型态,appsecret);调试模式不限单次使用
+            else if (!Config.IsAuthorize)
             {
                 if (await redisCachesService.HashMinutehGetAsync<int>(CacheKey, Sign, 0) > 0) { result = new UnifiedUserInfo(); result.code_verifier = "Code已经登录过,不能重复登录!"; }
                 else { await redisCachesService.HashMinutehAddAsync(CacheKey, Sign, 1, 10, true); }
