@@ -25,8 +25,13 @@ public class WebSiteServiceTests
     private static IWebSiteService Load(bool isAuthorize = false, string decryptModel = "DecryptDes")
     {
         File.WriteAllText(ConfigPath, StringHelper.Serialize(new UnifiedConfig { IsAuthorize = isAuthorize, DecryptModel = decryptModel, UserCode = "admin", Appsecret = "jxsdz", UnifiedSite = "https://unifiedlogin.example/?loginCode={0}" }));
-        return Examples.Host.Program.Build(new HttpClient()).GetRequiredService<IWebSiteService>();
+        return Loaded();
     }
+
+    /// <summary>
+    /// 像宿主一样加载插件
+    /// </summary>
+    private static IWebSiteService Loaded() => Examples.Host.Program.Build(new HttpClient()).GetRequiredService<IWebSiteService>();
 
     /// <summary>
     /// 按 README 统一登录方生成授权码:签名、AES(24 字节密钥)、Base64
@@ -48,7 +53,7 @@ public class WebSiteServiceTests
         Assert.Equal("https://unifiedlogin.example/?loginCode=jxsdz", Load().WebAuthorizeUrl().Code);
         Assert.Equal("UnifiedLogin/login/?code=jxsdz", Load(isAuthorize: true).WebAuthorizeUrl().Code);
         File.Delete(ConfigPath);
-        Assert.Equal("https://unifiedlogin.example/?loginCode=jxsdz", Examples.Host.Program.Build(new HttpClient()).GetRequiredService<IWebSiteService>().WebAuthorizeUrl().Code);
+        Assert.Equal("https://unifiedlogin.example/?loginCode=jxsdz", Loaded().WebAuthorizeUrl().Code);
     }
 
     [Fact]
@@ -66,7 +71,7 @@ public class WebSiteServiceTests
     public async Task NoSecretRefusesCodes()
     {
         File.Delete(ConfigPath);
-        UnifiedUserInfo user = await Examples.Host.Program.Build(new HttpClient()).GetRequiredService<IWebSiteService>().WebDecryptAuthorizeAsync(MakeCode(DateTime.Now.AddMinutes(5)));
+        UnifiedUserInfo user = await Loaded().WebDecryptAuthorizeAsync(MakeCode(DateTime.Now.AddMinutes(5)));
         Assert.Equal("Config报错!", user.code_verifier);
     }
 
